@@ -228,6 +228,8 @@ namespace UploadinatorInstaller
             _options.checkBoxDesktopShortcut.Enabled = !isPortable;
             _options.checkBoxStartMenuShortcut.Enabled = !isPortable;
             _options.checkBoxQuickLaunchShortcut.Enabled = !isPortable;
+            // Set before the recompute below, which skips the boxes while the install is portable.
+            Installer.Config.IsPortableInstall = isPortable;
 
             if (isPortable)
             {
@@ -239,8 +241,6 @@ namespace UploadinatorInstaller
             {
                 UpdateInstallTypeIndicator(Installer.Config.IsUpgrade);
             }
-
-            Installer.Config.IsPortableInstall = isPortable;
         }
 
         private void FormMain_FormClosing(object sender, FormClosingEventArgs e)
