@@ -326,8 +326,12 @@ namespace UploadinatorInstaller
                 Installer.Config.TargetExecutableShortcuts |= InstallinatorConfig.ShortcutLocations.QuickLaunch;
             }
 
-            // InstallPath must be set before the elevation check and the touninstall lookup.
-            Installer.Config.InstallPath = _options.textBoxPath.Text;
+            // InstallPath must be set before the elevation check and the touninstall lookup. The
+            // elevated instance keeps the path passed on its command line.
+            if (!_continuingFromElevation)
+            {
+                Installer.Config.InstallPath = _options.textBoxPath.Text;
+            }
 
             if (_wasUpgrade && !Installer.Config.IsUpgrade)
             {
