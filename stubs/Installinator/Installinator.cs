@@ -107,6 +107,8 @@ namespace Dorrenex.Installinator
         {
             button.Image = show ? new Icon(SystemIcons.Shield, 16, 16).ToBitmap() : null;
             button.TextImageRelation = TextImageRelation.ImageBeforeText;
+            // A button in the System style draws no image.
+            button.FlatStyle = show ? FlatStyle.Standard : FlatStyle.System;
         }
 
         #endregion
