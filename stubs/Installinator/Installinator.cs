@@ -73,7 +73,7 @@ namespace Dorrenex.Installinator
         /// </summary>
         public bool PathNeedsElevation(string path)
         {
-            if (string.IsNullOrEmpty(path) || !Path.IsPathRooted(path))
+            if (!IsAbsolute(path))
             {
                 return false;
             }
@@ -121,7 +121,7 @@ namespace Dorrenex.Installinator
         /// </summary>
         public void CreateInstallDirectory()
         {
-            if (string.IsNullOrEmpty(Config.InstallPath) || !Path.IsPathRooted(Config.InstallPath))
+            if (!IsAbsolute(Config.InstallPath))
             {
                 throw new InvalidOperationException("The install path must be an absolute path.");
             }
@@ -142,7 +142,7 @@ namespace Dorrenex.Installinator
         /// </summary>
         public void CreateFiles(byte[] zip)
         {
-            if (string.IsNullOrEmpty(Config.InstallPath) || !Path.IsPathRooted(Config.InstallPath) || !Directory.Exists(Config.InstallPath))
+            if (!IsAbsolute(Config.InstallPath) || !Directory.Exists(Config.InstallPath))
             {
                 throw new IOException("The install folder doesn't exist.");
             }
@@ -174,6 +174,11 @@ namespace Dorrenex.Installinator
                     FilesCreated.Add(strPath);
                 }
             }
+        }
+
+        static bool IsAbsolute(string path)
+        {
+            return !string.IsNullOrEmpty(path) && Path.IsPathRooted(path);
         }
 
         /// <summary>
