@@ -380,11 +380,12 @@ namespace UploadinatorInstaller
                     {
                         ShowInstallingScreen();
                         Installer.Log("Waiting for elevated process to complete.");
-                        // The elevated instance exits once the files are written. This instance
-                        // then goes on to write the registry path store, the shortcuts and the
-                        // uninstall entry.
+                        // The elevated instance exits once the files are written, with 0 only when
+                        // they were. This instance then goes on to write the registry path store,
+                        // the shortcuts and the uninstall entry.
                         app.WaitForExit();
                         Installer.Log("Elevated process complete.");
+                        success = app.ExitCode == 0;
                     }
                     else
                     {
@@ -395,7 +396,9 @@ namespace UploadinatorInstaller
                 catch { success = false; }
                 if (!success)
                 {
-                    Installer.Log("User did not accept.");
+                    Installer.Log("User did not accept, or the elevated install failed.");
+                    // Nothing was installed: no outcome report and no app start.
+                    Environment.Exit(1);
                     return;
                 }
             }
@@ -411,6 +414,8 @@ namespace UploadinatorInstaller
                 catch (InvalidOperationException)
                 {
                     MessageBox.Show("The install path provided is invalid.", "BrariVo Installer", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Environment.Exit(1);
+                    return;
                 }
                 
                 try
@@ -422,7 +427,7 @@ namespace UploadinatorInstaller
                 {
                     MessageBox.Show("Couldn't write files. Try closing BrariVo if it's open, then running the install again.", "BrariVo Installer", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     // Exiting here means there is no outcome report and no app start.
-                    Environment.Exit(0);
+                    Environment.Exit(1);
                     return;
                 }
 

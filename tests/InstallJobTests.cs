@@ -113,7 +113,7 @@ namespace UploadinatorInstaller.Tests
         }
 
         [Fact]
-        public void ElevatedInstanceInstallsIntoThePassedPathAndExits()
+        public void ElevatedInstanceInstallsIntoThePassedPathAndTheFirstStopsWhenItFails()
         {
             string app = Path.Combine(_root, "Program Files", "Bravo Folder");
             new FormMain(new string[0]);
@@ -126,17 +126,34 @@ namespace UploadinatorInstaller.Tests
             Assert.Contains(app, File.ReadAllLines(Path.Combine(app, "touninstall")));
             Assert.False(Directory.Exists(Path.Combine(_root, "pf")));
             Assert.DoesNotContain("TrackEvent", output);
+
+            // Under Mono the relaunch runs mono itself, which fails as a declined or failed
+            // elevated install would: nothing is registered, reported or started.
+            output = Run(_root, _driver, "path=/proc/BrariVo");
+
+            Assert.Contains("Need to elevate", output);
+            Assert.DoesNotContain("TrackEvent", output);
+            Assert.Null(RegistryValue(_root, @"Software\BrariVo\BrariVo", "BrariVoPath"));
+            Assert.EndsWith("exit 1", output);
         }
 
         [Fact]
-        public void InvalidPathSaysSoThenExitsWithoutWritingOrStarting()
+        public void InvalidPathOrUnwritableFilesSaySoThenExitWithoutWritingOrStarting()
         {
             string output = Run(_root, _driver, "path=");
 
             Assert.Contains("MessageBox: The install path provided is invalid.", output);
+            Assert.DoesNotContain("Couldn't write files", output);
+            Assert.EndsWith("exit 1", output);
+
+            // A folder where the app's exe goes keeps it from being written.
+            string app = Directory.CreateDirectory(Path.Combine(_root, "blocked", "BrariVo.exe")).Parent.FullName;
+            output = Run(_root, _driver, "path=" + app);
+
             Assert.Contains("MessageBox: Couldn't write files. Try closing BrariVo if it's open, then running the install again.", output);
             Assert.DoesNotContain("BrariVo started", output);
-            Assert.EndsWith("exit 0", output);
+            Assert.Null(RegistryValue(_root, @"Software\BrariVo\BrariVo", "BrariVoPath"));
+            Assert.EndsWith("exit 1", output);
         }
     }
 }
