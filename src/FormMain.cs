@@ -24,7 +24,7 @@ namespace UploadinatorInstaller
         bool _installButtonHasShield = false;
         bool _continuingFromElevation = false;
 
-        public FormMain() : this(null) { }
+        public FormMain() : this(new string[0]) { }
 
         public FormMain(string[] args)
         {
@@ -490,6 +490,7 @@ namespace UploadinatorInstaller
                 // With InternalVersion 3.3.1.2205, these store 3 and 3.
                 regArp.SetValue("VersionMajor", Installer.Config.InternalVersion.Major);
                 regArp.SetValue("VersionMinor", Installer.Config.InternalVersion.Minor);
+                regArp.Close();
             }
             
             Console.WriteLine("Installation complete! Exiting and running app...");

@@ -17,12 +17,14 @@ namespace UploadinatorInstaller
         {
             // The browser opens at the current path. Cancel leaves the path as it was. A new path
             // fires TextChanged, which refreshes the shield and install type.
-            FolderBrowserDialog f = new FolderBrowserDialog();
-            f.SelectedPath = textBoxPath.Text;
-            f.ShowNewFolderButton = true;
-            if (f.ShowDialog() == DialogResult.OK)
+            using (FolderBrowserDialog f = new FolderBrowserDialog())
             {
-                textBoxPath.Text = f.SelectedPath;
+                f.SelectedPath = textBoxPath.Text;
+                f.ShowNewFolderButton = true;
+                if (f.ShowDialog() == DialogResult.OK)
+                {
+                    textBoxPath.Text = f.SelectedPath;
+                }
             }
         }
 
