@@ -295,7 +295,7 @@ namespace UploadinatorInstaller
         {
             try
             {
-                RunInstall2();
+                RunInstallCore();
                 TrackEvent.Installed(true, _wasUpgrade, _upgradingFromFluffy);
                 Process.Start(Installer.GetTargetExecutablePath());
                 Environment.Exit(0);
@@ -308,7 +308,7 @@ namespace UploadinatorInstaller
             }
         }
 
-        void RunInstall2()
+        void RunInstallCore()
         {
             // Flags are only OR'd in here, never cleared.
             if (_options.checkBoxDesktopShortcut.Checked)
